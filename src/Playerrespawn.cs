@@ -1,0 +1,81 @@
+using UnityEngine;
+
+public class Playerrespawn : MonoBehaviour {
+
+
+	public Transform[] spawnPoints;
+	private float currentMinDistance;
+	private float currentDistance;
+	private Transform curentSpawnPoint;
+
+	private Transform playerCar;
+	private Quaternion rotation;
+	private Vector3 respawnPosition;
+	 public GameObject possurepanel;
+
+	// Use this for initialization
+	void Start () {
+
+		// Fallback target if the loop below never picks a closer point.
+		curentSpawnPoint = spawnPoints[0];
+
+		playerCar = GameObject.FindWithTag("Player").transform;
+
+
+
+	}
+
+	public void Respawn(){
+		UIData._Instance.ShowAd ("noshow");
+		possurepanel.SetActive (true);
+	}
+
+	public void sure(){
+		UIData._Instance.hideAdBN ();
+		possurepanel.SetActive (false);
+
+		// Finds the spawn point nearest the car and moves the car there on the final index. With
+		// only one spawn point that branch never runs, so the car is not moved.
+		for(int a =0; a < spawnPoints.Length; a++)
+		{
+
+			if(a == 0)
+			{
+				currentMinDistance = Vector3.Distance(spawnPoints[0].transform.position,playerCar.transform.position);
+			}
+			else if(a > 0)
+			{
+				currentDistance = Vector3.Distance(spawnPoints[a].transform.position,playerCar.transform.position);
+				if(currentDistance < currentMinDistance)
+				{
+					currentMinDistance = currentDistance;
+					curentSpawnPoint = spawnPoints[a];
+				}
+
+				if(a == (spawnPoints.Length-1))
+				{
+					// Raised 1 unit so the car does not spawn inside the ground.
+					respawnPosition = new Vector3(curentSpawnPoint.transform.position.x, curentSpawnPoint.transform.position.y+1f, curentSpawnPoint.transform.position.z);
+					playerCar.transform.position = respawnPosition;
+					rotation = Quaternion.Euler(curentSpawnPoint.transform.rotation.x, curentSpawnPoint.transform.rotation.y-30f, curentSpawnPoint.transform.rotation.z);
+					playerCar.transform.rotation = rotation;
+					// Overwrites the rotation set just above, so the car ends up with the spawn
+					// point's exact orientation.
+					playerCar.eulerAngles = new Vector3(curentSpawnPoint.eulerAngles.x, curentSpawnPoint.eulerAngles.y, curentSpawnPoint.eulerAngles.z);
+					 
+
+				}
+
+			}
+		}
+
+
+
+	}
+
+	public void closepanel(){
+		UIData._Instance.hideAdBN ();
+		possurepanel.SetActive (false);
+	}
+
+}
