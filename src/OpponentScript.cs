@@ -32,11 +32,11 @@ public class OpponentScript : MonoBehaviour
 			// Checkpoint objects must be named with their number; a non-numeric name throws here.
 			opponentCheckPoint = int.Parse (other.gameObject.name);
 
-			// Reaching the last checkpoint counts the lap and wraps the index to 1.
+			// Reaching the last checkpoint counts the lap and wraps the index to 0, as for the player.
 			if (opponentCheckPoint == totalCheckPoints) {
 				
 				opponentLap ++;
-				opponentCheckPoint = 1;
+				opponentCheckPoint = 0;
 
 			}
 

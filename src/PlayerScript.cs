@@ -70,7 +70,7 @@ public class PlayerScript : MonoBehaviour
                 // pass.
                 if (playerLap == totalLaps - 1)
                 {
-                    Invoke("ActivateFinsih", 5);
+                    Invoke("ActivateFinsihImage", 5);
                     lapeimage.SetActive(false);
                 }
 
@@ -80,8 +80,7 @@ public class PlayerScript : MonoBehaviour
                 Invoke("deactive", 2);
 
                 Invoke("ActivateFinsihImage", 20);
-                // Unlike opponents, which wrap to 1, the player wraps to 0, so right after a lap
-                // the player counts as behind an opponent at the same spot.
+                // Wraps to 0 like the opponents, so cars that have passed the line compare fairly.
                 playerCheckPoint = 0;
 
                 // Stops the lap label from showing a number past the total, e.g. 3 when there are

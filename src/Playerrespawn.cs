@@ -34,14 +34,14 @@ public class Playerrespawn : MonoBehaviour {
 		UIData._Instance.hideAdBN ();
 		possurepanel.SetActive (false);
 
-		// Finds the spawn point nearest the car and moves the car there on the final index. With
-		// only one spawn point that branch never runs, so the car is not moved.
+		// Finds the spawn point nearest the car and moves the car there on the final index.
 		for(int a =0; a < spawnPoints.Length; a++)
 		{
 
 			if(a == 0)
 			{
 				currentMinDistance = Vector3.Distance(spawnPoints[0].transform.position,playerCar.transform.position);
+				curentSpawnPoint = spawnPoints[0];
 			}
 			else if(a > 0)
 			{
@@ -51,7 +51,7 @@ public class Playerrespawn : MonoBehaviour {
 					currentMinDistance = currentDistance;
 					curentSpawnPoint = spawnPoints[a];
 				}
-
+			}
 				if(a == (spawnPoints.Length-1))
 				{
 					// Raised 1 unit so the car does not spawn inside the ground.
@@ -66,7 +66,6 @@ public class Playerrespawn : MonoBehaviour {
 
 				}
 
-			}
 		}
 
 

@@ -27,9 +27,9 @@ public class RaceManager : MonoBehaviour
 	public GameObject[] opponentVehicles;
 	/// <summary>
 	/// One flag per opponent, so exactly three opponents are supported; true means the player is
-	/// counted as behind that one.
+	/// counted as ahead of that one.
 	/// </summary>
-	private bool[] opponentLogicBool = new bool[] { true, true, true };
+	private bool[] opponentLogicBool = new bool[] { false, false, false };
 	
 	/// <summary>
 	/// Starts in last place, assuming four cars; position moves only when an opponent's flag flips.
@@ -408,6 +408,9 @@ public class RaceManager : MonoBehaviour
 	public void home1(){
 		Application.LoadLevel ("levelselection");
 		AudioListener.volume = 1;
+	}
+	void ActivateFinishImage(){
+		finishimg.SetActive (true);
 	}
 	public void okbtn(){
 		UIData._Instance.hideAdBN ();

@@ -141,10 +141,9 @@ public class UIData : MonoBehaviour {
 	}
 	//调用概率  
 	public bool Probability(int id){
-		// Range is 1 to 100 inclusive and the test is strict, so Probability(30) is true for 29 of
-		// 100 rolls and Probability(1) is never true.
+		// Range is 1 to 100 inclusive, so Probability(30) is true for 30 of 100 rolls.
 		int a = UnityEngine.Random.Range (1, 101);
-		if (a < id) {
+		if (a <= id) {
 			return true;
 		}
 		return false;
