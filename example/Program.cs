@@ -37,8 +37,7 @@ public static class UnityPlayer {
 			Application.LoadLevel (words[1]);
 		} else if (verb == "click" && words.Length == 2 && buttons.ContainsKey (words[1])) {
 			buttons[words[1]] ();
-		} else if (verb == "enter" && words.Length == 3 && GameObject.Find (words[1]) != null && Trigger (words[2]) != null) {
-			Enter (GameObject.Find (words[1]), Trigger (words[2]));
+		} else if (verb == "enter" && words.Length == 3 && Enter (GameObject.Find (words[1]), Trigger (words[2]))) {
 		} else if (verb == "wait" && words.Length == 2 && float.TryParse (words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) {
 			Host.Run (seconds);
 		} else if (verb == "show" && words.Length == 1) {
@@ -55,13 +54,17 @@ public static class UnityPlayer {
 	}
 
 	// As physics would: only an active trigger is entered; the car then stands at it.
-	static void Enter (GameObject car, Collider trigger) {
+	static bool Enter (GameObject car, Collider trigger) {
+		if (car == null || trigger == null) {
+			return false;
+		}
 		if (!trigger.gameObject.activeSelf || !trigger.isTrigger) {
 			Console.WriteLine (car.name + " is blocked at " + trigger.name);
-			return;
+		} else {
+			car.transform.position = trigger.transform.position;
+			car.SendMessage ("OnTriggerEnter", trigger);
 		}
-		car.transform.position = trigger.transform.position;
-		car.SendMessage ("OnTriggerEnter", trigger);
+		return true;
 	}
 
 	static void Show () {
