@@ -366,6 +366,7 @@ public class RaceManager : MonoBehaviour
 
 		UIData._Instance.ShowAd ("noshow");
 		levelpaused.SetActive(false);
+		GameplayCanvas.SetActive(true);
 		AudioListener.volume = 1;
 		Time.timeScale = 1f;
 

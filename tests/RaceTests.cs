@@ -124,6 +124,7 @@ public class RaceTests : Session {
 		Assert.Equal (0, Time.timeScale);
 		Do ("click resume");
 		Assert.False (Shown ("levelpaused"));
+		Assert.True (Shown ("GameplayCanvas"));
 		Assert.Equal (1, AudioListener.volume);
 		Assert.Equal (1, Time.timeScale);
 	}
