@@ -25,7 +25,7 @@ public class PlayerScript : MonoBehaviour
 
         startcollider = GameObject.Find("startcollider");
         raceManager = GameObject.Find("RaceManager");
-        raceManager.GetComponent<RaceManager>().currentLapText.text = playerLap + "" + string.Empty;
+        raceManager.GetComponent<RaceManager>().currentLapText.text = playerLap + "";
         totalLaps = raceManager.GetComponent<RaceManager>().totalLaps;
         totalCheckPoints = raceManager.GetComponent<RaceManager>().totalCheckPoints;
 
@@ -87,7 +87,7 @@ public class PlayerScript : MonoBehaviour
                 // 2 laps.
                 if (playerLap <= totalLaps)
                 {
-                    raceManager.GetComponent<RaceManager>().currentLapText.text = playerLap + "" + string.Empty;
+                    raceManager.GetComponent<RaceManager>().currentLapText.text = playerLap + "";
                 }
             }
 

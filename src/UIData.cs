@@ -117,9 +117,9 @@ public class UIData : MonoBehaviour {
 	public static bool isNewDay()    
 	{           
 		         
-		if (!PlayerPrefs.GetString ("AllDay").Contains (DateTime.Now.ToLongDateString ().ToString ())) {   
+		if (!PlayerPrefs.GetString ("AllDay").Contains (DateTime.Now.ToLongDateString ())) {   
 			string Outstring = PlayerPrefs.GetString ("AllDay"); 			             
-			PlayerPrefs.SetString ("AllDay", Outstring + '/' + DateTime.Now.ToLongDateString ().ToString ());                 
+			PlayerPrefs.SetString ("AllDay", Outstring + '/' + DateTime.Now.ToLongDateString ());                 
 			return true;            
 		} else           
 		{                
