@@ -70,7 +70,7 @@ public class PlayerScript : MonoBehaviour
                 // pass.
                 if (playerLap == totalLaps - 1)
                 {
-                    Invoke("ActivateFinsihImage", 5);
+                    Invoke("ActivateFinishImage", 5);
                     lapeimage.SetActive(false);
                 }
 
@@ -79,7 +79,7 @@ public class PlayerScript : MonoBehaviour
                 finalcube.SetActive(false);
                 Invoke("deactive", 2);
 
-                Invoke("ActivateFinsihImage", 20);
+                Invoke("ActivateFinishImage", 20);
                 // Wraps to 0 like the opponents, so cars that have passed the line compare fairly.
                 playerCheckPoint = 0;
 
@@ -133,7 +133,7 @@ public class PlayerScript : MonoBehaviour
     {
         finalcube.SetActive(true);
     }
-    public void ActivateFinsihImage()
+    public void ActivateFinishImage()
     {
         raceManager.GetComponent<RaceManager>().finishimg.SetActive(true);
     }

@@ -6,7 +6,7 @@ public class Playerrespawn : MonoBehaviour {
 	public Transform[] spawnPoints;
 	private float currentMinDistance;
 	private float currentDistance;
-	private Transform curentSpawnPoint;
+	private Transform currentSpawnPoint;
 
 	private Transform playerCar;
 	private Quaternion rotation;
@@ -17,7 +17,7 @@ public class Playerrespawn : MonoBehaviour {
 	void Start () {
 
 		// Fallback target if the loop below never picks a closer point.
-		curentSpawnPoint = spawnPoints[0];
+		currentSpawnPoint = spawnPoints[0];
 
 		playerCar = GameObject.FindWithTag("Player").transform;
 
@@ -41,7 +41,7 @@ public class Playerrespawn : MonoBehaviour {
 			if(a == 0)
 			{
 				currentMinDistance = Vector3.Distance(spawnPoints[0].transform.position,playerCar.transform.position);
-				curentSpawnPoint = spawnPoints[0];
+				currentSpawnPoint = spawnPoints[0];
 			}
 			else if(a > 0)
 			{
@@ -49,19 +49,19 @@ public class Playerrespawn : MonoBehaviour {
 				if(currentDistance < currentMinDistance)
 				{
 					currentMinDistance = currentDistance;
-					curentSpawnPoint = spawnPoints[a];
+					currentSpawnPoint = spawnPoints[a];
 				}
 			}
 				if(a == (spawnPoints.Length-1))
 				{
 					// Raised 1 unit so the car does not spawn inside the ground.
-					respawnPosition = new Vector3(curentSpawnPoint.transform.position.x, curentSpawnPoint.transform.position.y+1f, curentSpawnPoint.transform.position.z);
+					respawnPosition = new Vector3(currentSpawnPoint.transform.position.x, currentSpawnPoint.transform.position.y+1f, currentSpawnPoint.transform.position.z);
 					playerCar.transform.position = respawnPosition;
-					rotation = Quaternion.Euler(curentSpawnPoint.transform.rotation.x, curentSpawnPoint.transform.rotation.y-30f, curentSpawnPoint.transform.rotation.z);
+					rotation = Quaternion.Euler(currentSpawnPoint.transform.rotation.x, currentSpawnPoint.transform.rotation.y-30f, currentSpawnPoint.transform.rotation.z);
 					playerCar.transform.rotation = rotation;
 					// Overwrites the rotation set just above, so the car ends up with the spawn
 					// point's exact orientation.
-					playerCar.eulerAngles = new Vector3(curentSpawnPoint.eulerAngles.x, curentSpawnPoint.eulerAngles.y, curentSpawnPoint.eulerAngles.z);
+					playerCar.eulerAngles = new Vector3(currentSpawnPoint.eulerAngles.x, currentSpawnPoint.eulerAngles.y, currentSpawnPoint.eulerAngles.z);
 					 
 
 				}

@@ -23,7 +23,7 @@ public class RaceManager : MonoBehaviour
 	private GameObject missionrewardtext;
 	
 	public GameObject[] boostPickups;
-	private GameObject playerVehcile;
+	private GameObject playerVehicle;
 	public GameObject[] opponentVehicles;
 	/// <summary>
 	/// One flag per opponent, so exactly three opponents are supported; true means the player is
@@ -64,7 +64,7 @@ public class RaceManager : MonoBehaviour
 		}
 		totalOpponents = opponentVehicles.Length;
 		totalLapText.text = "/"+totalLaps;
-		playerVehcile = GameObject.FindWithTag("Player");
+		playerVehicle = GameObject.FindWithTag("Player");
 	}
 	
 	
@@ -84,9 +84,9 @@ public class RaceManager : MonoBehaviour
 		{
 			
 			// The player is ahead on a higher lap, or on the same lap with a higher checkpoint.
-			if((playerVehcile.GetComponent<PlayerScript>().playerCheckPoint > opponentVehicles[i].GetComponent<OpponentScript>().opponentCheckPoint 
-			    && playerVehcile.GetComponent<PlayerScript>().playerLap == opponentVehicles[i].GetComponent<OpponentScript>().opponentLap)
-			   || playerVehcile.GetComponent<PlayerScript>().playerLap > opponentVehicles[i].GetComponent<OpponentScript>().opponentLap)
+			if((playerVehicle.GetComponent<PlayerScript>().playerCheckPoint > opponentVehicles[i].GetComponent<OpponentScript>().opponentCheckPoint 
+			    && playerVehicle.GetComponent<PlayerScript>().playerLap == opponentVehicles[i].GetComponent<OpponentScript>().opponentLap)
+			   || playerVehicle.GetComponent<PlayerScript>().playerLap > opponentVehicles[i].GetComponent<OpponentScript>().opponentLap)
 			{
 				if(opponentLogicBool[i] == false)
 				{
@@ -103,8 +103,8 @@ public class RaceManager : MonoBehaviour
 			else
 			{
 				// A tie on lap and checkpoint keeps the previous standing instead of flipping it.
-				if(playerVehcile.GetComponent<PlayerScript>().playerCheckPoint == opponentVehicles[i].GetComponent<OpponentScript>().opponentCheckPoint 
-				   && playerVehcile.GetComponent<PlayerScript>().playerLap == opponentVehicles[i].GetComponent<OpponentScript>().opponentLap)
+				if(playerVehicle.GetComponent<PlayerScript>().playerCheckPoint == opponentVehicles[i].GetComponent<OpponentScript>().opponentCheckPoint 
+				   && playerVehicle.GetComponent<PlayerScript>().playerLap == opponentVehicles[i].GetComponent<OpponentScript>().opponentLap)
 				{
 					continue;
 				}
