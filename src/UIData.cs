@@ -140,10 +140,10 @@ public class UIData : MonoBehaviour {
 	
 	}
 	//调用概率  
-	public bool Probability(int id){
+	public bool Probability(int percent){
 		// Range is 1 to 100 inclusive, so Probability(30) is true for 30 of 100 rolls.
 		int a = UnityEngine.Random.Range (1, 101);
-		if (a <= id) {
+		if (a <= percent) {
 			return true;
 		}
 		return false;

@@ -59,7 +59,7 @@ public class BridgeTests : Session {
 	}
 
 	[Fact]
-	public void ProbabilityIsTrueOnIdOfAHundredRolls () {
+	public void ProbabilityIsTrueOnPercentOfAHundredRolls () {
 		var bridge = UIData._Instance;
 		Assert.Contains (true, Enumerable.Range (0, 3000).Select (i => bridge.Probability (1)));
 		Assert.DoesNotContain (false, Enumerable.Range (0, 3000).Select (i => bridge.Probability (100)));
