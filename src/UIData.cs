@@ -118,8 +118,7 @@ public class UIData : MonoBehaviour {
 	{           
 		         
 		if (!PlayerPrefs.GetString ("AllDay").Contains (DateTime.Now.ToLongDateString ())) {   
-			string Outstring = PlayerPrefs.GetString ("AllDay"); 			             
-			PlayerPrefs.SetString ("AllDay", Outstring + '/' + DateTime.Now.ToLongDateString ());                 
+			PlayerPrefs.SetString ("AllDay", PlayerPrefs.GetString ("AllDay") + '/' + DateTime.Now.ToLongDateString ());                 
 			return true;            
 		} else           
 		{                
